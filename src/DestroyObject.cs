@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DestroyObject : MonoBehaviour {
+	public GameObject GameObjectName;
+	
+	private void DestroyGameObject() {
+		GameObject GameObjectFull = GameObjectName;
+		GameObject.Destroy(GameObjectFull);
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class DialogSizeSet : MonoBehaviour {
+	public GameObject UILabelName;
+	
+	void AwakeLL() {
+		GameObject UILabelNameFull = UILabelName;
+		UILabel UILabelScript = UILabelNameFull.GetComponent<UILabel>() as UILabel;
+		Vector3 ChangeLocalScale;
+		ChangeLocalScale.x = gameObject.transform.localScale.x;
+		ChangeLocalScale.y = gameObject.transform.localScale.y;
+		ChangeLocalScale.z = gameObject.transform.localScale.z;
+		
+		float ScaleAddition = UILabelNameFull.transform.localScale.y * UILabelScript.relativeSize.y;
+		ChangeLocalScale.y += ScaleAddition;
+		
+		gameObject.transform.localScale = ChangeLocalScale;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SendAnimationClipNum : MonoBehaviour {
+	public GameObject AnimationObject;
+	public int AnimationClipNumber;
+	
+	void SendAnimationClipNumTo() {
+		if(AnimationObject != null) {
+			AnimationObject.SendMessage("AnimationClipSelect", (int)AnimationClipNumber, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
