@@ -1,0 +1,113 @@
+// Test host: resets the engine stand-in and the game's static state, builds objects as a scene
+// or prefab would hold them, delivers NGUI touches and steps frames.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Host
+{
+	static Dictionary<FieldInfo, object> snapshot;
+
+	// A clean start: no objects, time 0, no saved data, the game's statics as at load.
+	public static void Reset()
+	{
+		Player.Reset();
+		UnityEngine.Debug.quiet = true;
+		UnityEngine.Random.seed = 1;
+		if (snapshot == null)
+		{
+			snapshot = new Dictionary<FieldInfo, object>();
+			foreach (var t in typeof(MainStatus).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+			{
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) snapshot[f] = Copy(f.GetValue(null));
+			}
+		}
+		foreach (var p in snapshot) p.Key.SetValue(null, Copy(p.Value));
+	}
+
+	static object Copy(object v)
+	{
+		if (v == null || v is string || v.GetType().IsValueType) return v;
+		if (v is UnityEngine.Object) return null;
+		if (v is Array a)
+		{
+			var n = (Array)a.Clone();
+			if (a.Rank == 1 && !a.GetType().GetElementType().IsValueType)
+				for (int i = 0; i < a.Length; i++) n.SetValue(Copy(a.GetValue(i)), i);
+			return n;
+		}
+		if (v is IList l)
+		{
+			var n = (IList)Activator.CreateInstance(v.GetType());
+			foreach (var e in l) n.Add(Copy(e));
+			return n;
+		}
+		return Activator.CreateInstance(v.GetType(), true);
+	}
+
+	public static GameObject Make(string name, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		return go;
+	}
+
+	public static T Make<T>(string name, Transform parent = null) where T : Component
+	{
+		return Make(name, parent).AddComponent<T>();
+	}
+
+	// An inactive object that Instantiate copies, as a prefab would be.
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		var go = Make(name);
+		go.SetActive(false);
+		foreach (var c in components) go.AddComponent(c);
+		return go;
+	}
+
+	public static void Frames(int count = 1, float dt = 0.02f)
+	{
+		for (int i = 0; i < count; i++) Player.Step(dt);
+	}
+
+	public static void Seconds(float seconds, float dt = 0.05f)
+	{
+		for (float t = 0; t < seconds - 1e-4f; t += dt) Player.Step(dt);
+	}
+
+	// A finger down and up on the object, as NGUI's UICamera sends it.
+	public static void Tap(GameObject go)
+	{
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+	}
+
+	public static UIButtonMessage Button(GameObject go, GameObject target, string function)
+	{
+		var b = go.AddComponent<UIButtonMessage>();
+		b.target = target;
+		b.functionName = function;
+		return b;
+	}
+
+	public static AudioClip Clip(string name, float length = 1) { return new AudioClip(name, length); }
+
+	// The persistent sound object of level 1.
+	public static SoundManager Sound()
+	{
+		var go = Make("Sound");
+		go.AddComponent<AudioSource>();
+		go.AddComponent<AudioListener>();
+		return go.AddComponent<SoundManager>();
+	}
+}
