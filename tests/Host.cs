@@ -65,11 +65,10 @@ static class Host
 		return Make(name, parent).AddComponent<T>();
 	}
 
-	// An inactive object that Instantiate copies, as a prefab would be.
+	// An object outside the scene that Instantiate copies, as a prefab.
 	public static GameObject Prefab(string name, params Type[] components)
 	{
-		var go = Make(name);
-		go.SetActive(false);
+		var go = Player.AsPrefab(Make(name));
 		foreach (var c in components) go.AddComponent(c);
 		return go;
 	}
@@ -109,5 +108,30 @@ static class Host
 		go.AddComponent<AudioSource>();
 		go.AddComponent<AudioListener>();
 		return go.AddComponent<SoundManager>();
+	}
+
+	// The screen frame with its panels, sprites, labels and buttons, as the common prefab holds it.
+	public static ScreenManager Screen(ESCENE_TYPE scene = ESCENE_TYPE.Title)
+	{
+		var go = Make("Screen");
+		go.SetActive(false);
+		var sm = go.AddComponent<ScreenManager>();
+		sm.ESceneType = scene;
+		sm.messagePanel = Make<UIPanel>("MessagePanel", go.transform);
+		sm.eventPanel = Make<UIPanel>("EventPanel", go.transform);
+		sm.BgvSprite = Make<UISprite>("Bgv", go.transform);
+		sm.BgvSprite.atlas = Make<UIAtlas>("BgvAtlas", go.transform);
+		sm.InfoLeftMessage = Make<UILabel>("InfoLeft", go.transform);
+		sm.InfoCenterMessage = Make<UILabel>("InfoCenter", go.transform);
+		sm.InfoRightMessage = Make<UILabel>("InfoRight", go.transform);
+		sm.SpriteHeader = Make<UISprite>("Header", go.transform);
+		sm.SpriteInfo = Make<UISprite>("Info", go.transform);
+		sm.SpriteFooter = Make<UISprite>("Footer", go.transform);
+		foreach (var f in new[] { "ButtonHandy", "ButtonReturnMap", "ButtonReturn", "ButtonConfig", "ButtonMap", "ButtonPictorial", "ButtonGoHome" })
+			typeof(ScreenManager).GetField(f).SetValue(sm, Make<UISprite>(f, go.transform).gameObject);
+		var catcher = Make("FallThrough", go.transform).AddComponent<NGUIFallThroughCatcher>();
+		catcher.uiButtonTw = catcher.gameObject.AddComponent<UIButtonTween>();
+		go.SetActive(true);
+		return sm;
 	}
 }

@@ -105,7 +105,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool keep;
+		internal bool keep, asset;
 		public bool activeSelf { get; internal set; } = true;
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
@@ -124,7 +124,7 @@ namespace UnityEngine
 
 		public bool activeInHierarchy
 		{
-			get { return activeSelf && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); }
+			get { return activeSelf && !destroyed && !asset && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value)
@@ -334,6 +334,7 @@ namespace UnityEngine
 			}
 		}
 
+		public Transform Find(string name) { return children.FirstOrDefault(c => c.name == name && !c.destroyed); }
 		public Transform root { get { return parentT is null ? this : parentT.root; } }
 
 		public Quaternion rotation

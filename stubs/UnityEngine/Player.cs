@@ -45,6 +45,8 @@ namespace UnityEngine
 		}
 
 		public static void RegisterLevel(int index, string name, Action build) { levels.Add((index, name, build)); }
+		// Takes a new object out of the scene: it stays as an asset that Instantiate copies, as a prefab.
+		public static GameObject AsPrefab(GameObject go) { go.asset = true; objects.Remove(go); return go; }
 		public static void RegisterAsset(string path, Object asset) { assets[path] = asset; }
 		public static void SetKey(KeyCode key, bool held) { if (held) keys.Add(key); else keys.Remove(key); }
 		public static void SetMouse(bool held, Vector3 position) { mouse = held; mousePos = position; }
