@@ -134,4 +134,64 @@ static class Host
 		go.SetActive(true);
 		return sm;
 	}
+
+	// The objects every game scene finds by name, and the state the persistent cycle controls set up.
+	public static void GameScene()
+	{
+		Sound();
+		Make("TutorialPanel");
+		Make<NoiseEffect>("NoiseCamera").enabled = false;
+		MainStatus.InitToshidenGroup();
+		MainStatus.InitHanNekoPosList();
+	}
+
+	static GameObject Sprite(string name, Transform parent, GameObject target = null, string function = null)
+	{
+		var go = Make<UISprite>(name, parent).gameObject;
+		if (function != null) Button(go, target, function);
+		return go;
+	}
+
+	// The Adventure scene's "Production" object with the prefabs it loads from Resources.
+	public static MainProductionAdventure Adventure()
+	{
+		GameScene();
+		var cat = Prefab("HanNeko", typeof(HanNekoControl));
+		var catSprite = Sprite("Sprite", cat.transform, cat, "BreakActin");
+		catSprite.AddComponent<UIButtonSound>();
+		cat.GetComponent<HanNekoControl>().hanNekoSprite = catSprite.transform;
+		cat.GetComponent<HanNekoControl>().pakaSound = new[] { Clip("paka") };
+		Player.RegisterAsset("Prefab/HanNeko", cat);
+		var hint = Prefab("HintObj", typeof(HitObjControl));
+		hint.GetComponent<HitObjControl>().spriteObj = Sprite("Sprite", hint.transform).transform;
+		hint.GetComponent<HitObjControl>().touchCheckObj = Sprite("Touch", hint.transform, hint, "OpenMessage").transform;
+		Player.RegisterAsset("Prefab/HintObj", hint);
+		var text = Prefab("HintTextObj", typeof(HintTextObjControl));
+		Button(text, text, "Close");
+		text.GetComponent<HintTextObjControl>().spriteObj = Sprite("Sprite", text.transform).transform;
+		text.GetComponent<HintTextObjControl>().labelObj = Make<UILabel>("Label", text.transform).transform;
+		Player.RegisterAsset("Prefab/HintTextObj", text);
+
+		var go = Make("Production");
+		go.SetActive(false);
+		var adv = go.AddComponent<MainProductionAdventure>();
+		adv.bgmNormal = Clip("normal"); adv.bgmFukitu = Clip("fukitu"); adv.bgmToshiden = Clip("toshiden");
+		adv.hanNekoHelpPrefab = Prefab("Help");
+		adv.backImgObj = Sprite("Back", go.transform).transform;
+		adv.backButtonObj = Sprite("BackButton", go.transform, go, "BackMapScene").transform;
+		adv.branchArea1 = Sprite("BranchB", go.transform, go, "BranchAreaB").transform;
+		adv.branchArea2 = Sprite("BranchC", go.transform, go, "BranchAreaC").transform;
+		adv.fukituEffectObj = Make("FukituEffect", go.transform).transform;
+		adv.bgCameraObj = Make<ColorCorrectionCurves>("BgCamera").transform;
+		adv.headerCameraObj = Make<ColorCorrectionCurves>("HeaderCamera").transform;
+		go.AddComponent<HanNekoAppearControl>().hanNekoSetObj = Make("Cats", go.transform).transform;
+		go.AddComponent<ToshidenAppearControl>().toshidenSetObj = Make("Legend", go.transform).transform;
+		var hints = go.AddComponent<HintObjAppearControl>();
+		hints.hintObjSetObj = Make("Hints", go.transform).transform;
+		hints.hintTextObjSetObj = Make("HintTexts", go.transform).transform;
+		go.SetActive(true);
+		return adv;
+	}
+
+	public static List<Transform> Kids(this Transform t) { return Enumerable.Range(0, t.childCount).Select(t.GetChild).ToList(); }
 }

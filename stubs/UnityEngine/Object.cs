@@ -334,6 +334,8 @@ namespace UnityEngine
 			}
 		}
 
+		public int childCount { get { return children.Count; } }
+		public Transform GetChild(int index) { return children[index]; }
 		public Transform Find(string name) { return children.FirstOrDefault(c => c.name == name && !c.destroyed); }
 		public Transform root { get { return parentT is null ? this : parentT.root; } }
 
