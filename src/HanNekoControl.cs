@@ -197,6 +197,9 @@ public class HanNekoControl : MonoBehaviour
         }
 		
 		//解放状態の判定
+		if( poison >= MainStatus.hanNekoUnlockCondition[ 5 ])	{	MainStatus.hanNekoUnlock = 6;	}else	//データ解放6判定
+		if( bouncer >= MainStatus.hanNekoUnlockCondition[ 4 ])	{	MainStatus.hanNekoUnlock = 5;	}else	//データ解放5判定
+		if( forst >= MainStatus.hanNekoUnlockCondition[ 3 ])	{	MainStatus.hanNekoUnlock = 4;	}else	//データ解放4判定
 		if( tsukiko >= MainStatus.hanNekoUnlockCondition[ 2 ])	{	MainStatus.hanNekoUnlock = 3;	}else	//データ解放3判定
 		if( piyoko  >= MainStatus.hanNekoUnlockCondition[ 1 ])	{	MainStatus.hanNekoUnlock = 2;	}else	//データ解放2判定
 		if( hacchan >= MainStatus.hanNekoUnlockCondition[ 0 ])	{	MainStatus.hanNekoUnlock = 1;	}		//データ解放1判定

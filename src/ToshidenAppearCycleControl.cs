@@ -601,6 +601,7 @@ public class ToshidenAppearCycleControl : MonoBehaviour {
 		
 		//ランダム値
 		int rNum = Random.Range(0,100);
+		MainStatus.toshidenRareFl = false;
 		if(rNum<20){
 			MainStatus.toshidenRareFl = true;
 		}

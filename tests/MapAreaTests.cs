@@ -214,6 +214,9 @@ public class MapAreaTests
 		var kinds = MainStatus.hanNekoPosList.Where(m => m != null).SelectMany(m => m).SelectMany(b => b).Select(r => (int)r[4]).ToList();
 		Assert.Contains(kinds, k => k == 1);
 		Assert.All(kinds, k => Assert.InRange(k, 0, 2));
+		PlayerPrefs.SetInt(SaveData.hanNekoGetCountKey + 5, MainStatus.hanNekoUnlockCondition[5]);
+		HanNekoControl.CheckUnlock();
+		Assert.Equal(6, MainStatus.hanNekoUnlock);
 	}
 
 	[Fact]
@@ -310,9 +313,8 @@ public class MapAreaTests
 
 	public static GameObject Effect(string name)
 	{
-		var effect = Host.Prefab(name);
-		var anim = Host.Make<Animation>("Anim", effect.transform);
-		anim.clip = new AnimationClip(name, 1);
+		var effect = Host.Prefab(name, typeof(Animation));
+		effect.GetComponent<Animation>().clip = new AnimationClip(name, 1);
 		return effect;
 	}
 
