@@ -129,6 +129,7 @@ static class Host
 		sm.SpriteFooter = Make<UISprite>("Footer", go.transform);
 		foreach (var f in new[] { "ButtonHandy", "ButtonReturnMap", "ButtonReturn", "ButtonConfig", "ButtonMap", "ButtonPictorial", "ButtonGoHome" })
 			typeof(ScreenManager).GetField(f).SetValue(sm, Make<UISprite>(f, go.transform).gameObject);
+		sm.ButtonReturn.AddComponent<AcButton>();
 		var catcher = Make("FallThrough", go.transform).AddComponent<NGUIFallThroughCatcher>();
 		catcher.uiButtonTw = catcher.gameObject.AddComponent<UIButtonTween>();
 		go.SetActive(true);
@@ -194,4 +195,22 @@ static class Host
 	}
 
 	public static List<Transform> Kids(this Transform t) { return Enumerable.Range(0, t.childCount).Select(t.GetChild).ToList(); }
+
+	// The persistent registry of level 1 and the fade panel every menu scene holds.
+	public static AcFadeControll Menu()
+	{
+		Make<TestRegistryData>("Registry");
+		var fade = Make<AcFadeControll>("Fade");
+		fade.panel = Make<UIPanel>("FadePanel");
+		fade.panel.gameObject.AddComponent<BoxCollider>();
+		return fade;
+	}
+
+	public static AcEventAction Action(GameObject go, AcButton.Trigger trigger, params EACTION_TYPE[] actions)
+	{
+		var button = go.AddComponent<AcButton>();
+		button.trigger = trigger;
+		button.EActionType = actions;
+		return go.GetComponent<AcEventAction>();
+	}
 }
