@@ -116,6 +116,7 @@ public class DataBaseCondition
 				Debug.Log("start");
 				startTime = Time.time;
 				Debug.Log("DataBaseAccesserOUTBREAK");
+				eAppearState = E_APPEAR_STATE.EXIST;
 				break;
 			}
 			case E_APPEAR_STATE.EXIST:

@@ -77,6 +77,12 @@ public class SmartphoneAdManager : MonoBehaviour
 
 	
 
+	// controlModeに従って広告を自動で有効化・表示する
+	private void Start() {
+		if(this.controlMode != Control.Manual)	this.Enable();
+		if(this.controlMode == Control.AutoDownloadAndShow)	this.Show();
+	}
+
 	private void Update() {
 
 		this.ads.Update();
