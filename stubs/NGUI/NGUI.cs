@@ -12,7 +12,7 @@ public class UIWidget : MonoBehaviour
 
 public class UISprite : UIWidget
 {
-	public enum Type { Simple, Sliced, Tiled, Filled }
+	public enum Type { Simple, Sliced, Tiled }
 	public UIAtlas atlas;
 	public string spriteName = "";
 	public virtual Type type { get { return Type.Simple; } }

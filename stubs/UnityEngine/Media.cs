@@ -80,7 +80,6 @@ namespace UnityEngine
 			if (playing != null) playing.time = 0;
 			return playing != null;
 		}
-		public void Stop() { playing = null; }
 
 		internal void Advance(float dt)
 		{
