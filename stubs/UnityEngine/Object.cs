@@ -28,8 +28,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			GameObject go = original as GameObject;
-			if (go is null) return (original as Component)?.gameObject is GameObject g ? ((GameObject)Instantiate(g)).GetComponent(original.GetType()) : original;
+			GameObject go = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CloneTree(go, null, map);
 			copy.name = go.name + "(Clone)";

@@ -30,7 +30,6 @@ namespace UnityEngine
 		internal static Vector3 mousePos;
 		internal static HashSet<string> clickedButtons = new HashSet<string>();
 		public static bool Running { get; internal set; } = true;
-		public static int Frame { get; private set; }
 
 		// Puts everything back to a fresh start (objects, time, input, levels, assets, saved data).
 		public static void Reset()
@@ -41,7 +40,7 @@ namespace UnityEngine
 			PlayerPrefs.values.Clear(); PlayerPrefs.file = null;
 			Application.loadedLevel = 0; Application.loadedLevelName = ""; Application.platform = RuntimePlatform.Android;
 			Application.openedUrls.Clear(); Handheld.vibrations = 0; iPhone.generation = iPhoneGeneration.Unknown;
-			Screen.width = 640; Screen.height = 960; Running = true; Frame = 0;
+			Screen.width = 640; Screen.height = 960; Running = true;
 		}
 
 		public static void RegisterLevel(int index, string name, Action build) { levels.Add((index, name, build)); }
@@ -55,7 +54,6 @@ namespace UnityEngine
 
 		public static void Step(float dt)
 		{
-			Frame++;
 			Time.realtimeSinceStartup += dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
