@@ -109,7 +109,6 @@ public class TitleSettingsTests
 		var toggle = Host.Make(name, parent);
 		var box = Host.Make<UICheckbox>("Checkbox", toggle.transform);
 		box.gameObject.AddComponent<AcAccessorRegistData>().mKind = kind;
-		box.eventReceiver = box.gameObject;
 		box.functionName = "SendDataForRegistry";
 		return toggle;
 	}
@@ -136,6 +135,7 @@ public class TitleSettingsTests
 	{
 		Host.Reset();
 		var bgm = Host.Sound().linkAudioSourse;
+		PlayerPrefs.SetInt(SaveData.soundOKKey, 1);
 		PlayerPrefs.SetInt(SaveData.vibrationOKKey, 0);
 		PlayerPrefs.SetInt(SaveData.zigenOffKey, 1);
 		iPhone.generation = iPhoneGeneration.iPhone5;
@@ -156,9 +156,11 @@ public class TitleSettingsTests
 		Assert.True(config.GetComponent<LabelChangeInSetting>().UILabelForVibration.activeSelf);
 		Host.Tap(sound.gameObject);
 		Assert.True(bgm.mute);
+		Assert.False(bgm.GetComponent<AudioListener>().enabled);
 		Assert.Equal(0, PlayerPrefs.GetInt(SaveData.soundOKKey));
 		Host.Tap(sound.gameObject);
 		Assert.False(bgm.mute);
+		Assert.True(bgm.GetComponent<AudioListener>().enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt(SaveData.soundOKKey));
 		Host.Tap(vibration.gameObject);
 		Assert.Equal(1, Handheld.vibrations);

@@ -53,18 +53,34 @@ public class UICheckbox : MonoBehaviour
 {
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
-	bool mChecked;
+	public bool startsChecked = true;
+	bool mChecked, mStarted;
 
+	// Before its Start a checkbox only keeps the value; at Start it sends it once, then every change.
 	public bool isChecked
 	{
-		get { return mChecked; }
+		get { return mStarted ? mChecked : startsChecked; }
 		set
 		{
+			if (!mStarted) { startsChecked = value; return; }
 			if (mChecked == value) return;
 			mChecked = value;
-			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
-				eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
+			Send();
 		}
+	}
+
+	void Start()
+	{
+		if (eventReceiver == null) eventReceiver = gameObject;
+		mChecked = startsChecked;
+		mStarted = true;
+		Send();
+	}
+
+	void Send()
+	{
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+			eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
 	}
 
 	void OnClick() { if (enabled) isChecked = !isChecked; }
@@ -146,6 +162,8 @@ public class TweenAlpha : MonoBehaviour
 public class UIButtonTween : MonoBehaviour
 {
 	public GameObject tweenTarget;
+
+	void OnClick() { if (enabled) Play(true); }
 
 	public void Play(bool forward)
 	{
