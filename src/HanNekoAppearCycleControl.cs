@@ -264,15 +264,13 @@ public class HanNekoAppearCycleControl : MonoBehaviour {
 				}
 
 
-				int count = 0;
+				int count = MainStatus.hanNekoAppearFl [i] [j].FindAll (taken => taken).Count;
 				for (int k = 0; k < MainStatus.hanNekoAppearFl [i] [j].Count; k++) {
 					if ( MainStatus.hanNekoAppearFl [i] [j] [k] == false
 					   && count < maxSameArea ) {
 						mapID.Add (i);
 						mapBranchID.Add (j);
 						drawHanNekoPosID.Add (k);
-					}else{
-						count++;
 					}
 				}
 

@@ -166,6 +166,22 @@ public class MapAreaTests
 	}
 
 	[Fact]
+	public void NoNewCatGoesIntoAFullAreaWhoseFirstRowIsFree()
+	{
+		Host.Reset();
+		MainStatus.InitToshidenGroup();
+		PlayerPrefs.SetInt(SaveData.firstTizuKey, 1);
+		Host.Make<HanNekoAppearCycleControl>("Cycle");
+		Host.Frames(1);
+		var areas = MainStatus.hanNekoAppearFl.Where(m => m != null).SelectMany(m => m).Where(b => b.Count > 0).ToList();
+		foreach (var b in areas.Skip(7)) b.Clear();
+		foreach (var b in areas.Take(6)) b[1] = b[2] = true;
+		Host.Seconds(181, 0.5f);
+		Assert.Equal(14, CatCount());
+		Assert.All(areas, b => Assert.True(b.Count(f => f) <= 2));
+	}
+
+	[Fact]
 	public void CatCountAndQuitTimeCarryOverARestart()
 	{
 		Host.Reset();
