@@ -145,13 +145,19 @@ public class MapAreaTests
 		return MainStatus.hanNekoAppearFl.Where(m => m != null).SelectMany(m => m).SelectMany(b => b).Count(f => f);
 	}
 
+	// The persistent cat cycle as the map scene starts it, after the saved state is in place.
+	static void StartCycle()
+	{
+		MainStatus.InitToshidenGroup();
+		Host.Make<HanNekoAppearCycleControl>("Cycle");
+		Host.Frames(1);
+	}
+
 	[Fact]
 	public void CatsAppearOverTimeUpToTheCap()
 	{
 		Host.Reset();
-		MainStatus.InitToshidenGroup();
-		var cycle = Host.Make<HanNekoAppearCycleControl>("Cycle");
-		Host.Frames(1);
+		StartCycle();
 		Assert.Equal(10, CatCount());
 		Host.Seconds(60.5f, 0.5f);
 		Assert.Equal(11, CatCount());
@@ -169,10 +175,8 @@ public class MapAreaTests
 	public void NoNewCatGoesIntoAFullAreaWhoseFirstRowIsFree()
 	{
 		Host.Reset();
-		MainStatus.InitToshidenGroup();
 		PlayerPrefs.SetInt(SaveData.firstTizuKey, 1);
-		Host.Make<HanNekoAppearCycleControl>("Cycle");
-		Host.Frames(1);
+		StartCycle();
 		var areas = MainStatus.hanNekoAppearFl.Where(m => m != null).SelectMany(m => m).Where(b => b.Count > 0).ToList();
 		foreach (var b in areas.Skip(7)) b.Clear();
 		foreach (var b in areas.Take(6)) b[1] = b[2] = true;
@@ -185,10 +189,8 @@ public class MapAreaTests
 	public void CatCountAndQuitTimeCarryOverARestart()
 	{
 		Host.Reset();
-		MainStatus.InitToshidenGroup();
 		PlayerPrefs.SetInt(SaveData.firstTizuKey, 1);
-		Host.Make<HanNekoAppearCycleControl>("Cycle");
-		Host.Frames(1);
+		StartCycle();
 		Assert.Equal(0, CatCount());
 		Host.Seconds(121, 0.5f);
 		Application.Quit();
@@ -203,9 +205,7 @@ public class MapAreaTests
 		var saved = PlayerPrefsCopy();
 		Host.Reset();
 		Restore(saved);
-		MainStatus.InitToshidenGroup();
-		Host.Make<HanNekoAppearCycleControl>("Cycle");
-		Host.Frames(1);
+		StartCycle();
 		Assert.Equal(4, CatCount());
 	}
 
@@ -222,10 +222,8 @@ public class MapAreaTests
 	public void CatKindsFollowTheUnlockLevel()
 	{
 		Host.Reset();
-		MainStatus.InitToshidenGroup();
 		PlayerPrefs.SetInt(SaveData.hanNekoGetCountKey + 1, MainStatus.hanNekoUnlockCondition[1]);
-		Host.Make<HanNekoAppearCycleControl>("Cycle");
-		Host.Frames(1);
+		StartCycle();
 		Assert.Equal(2, MainStatus.hanNekoUnlock);
 		var kinds = MainStatus.hanNekoPosList.Where(m => m != null).SelectMany(m => m).SelectMany(b => b).Select(r => (int)r[4]).ToList();
 		Assert.Contains(kinds, k => k == 1);
