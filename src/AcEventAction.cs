@@ -91,6 +91,7 @@ public class AcEventAction : MonoBehaviour {
 			else	{
 				isPushed = true;
 				TestRegistryData.getInstance().setData( serialID, TestRegistryData.eSetIDKind.SELECT_MAP_ID );
+				this.GetComponentInChildren<UISprite>().alpha = 0.5f;
 			}
 		}
 	}

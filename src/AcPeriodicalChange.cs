@@ -67,6 +67,7 @@ public class AcPeriodicalChange : MonoBehaviour {
 			
 			//	破棄
 			Destroy(obj);
+			eDisplayMode	= 	ESTATE_DISPLAY.NON;
 			
 			//	もう一度追加するために，return
 			return;

@@ -145,6 +145,8 @@ public class HanNekoAppearCycleControl : MonoBehaviour {
 				break;
 			}
 		}
+		//配置した分の時刻を保存し、続けて呼ばれても二重に配置しない
+		SaveNowTime();
 
 	
 	}

@@ -97,7 +97,7 @@ public class HintTextObjControl : MonoBehaviour
 				Color labelAlpha2 = label.color;										//ラベル
 				
 				//アルファ値が0の場合
-				if ( spriteAlpha2.a <= 0f && labelAlpha2.a <= 1f )						//スプライトｂ判定
+				if ( spriteAlpha2.a <= 0f && labelAlpha2.a <= 0f )						//スプライトｂ判定
 				{
 					sprite.color = spriteAlpha2;										//スプライト
 					label.color = labelAlpha2;											//ラベル

@@ -175,7 +175,7 @@ public class ScreenManager : MonoBehaviour {
 
 	//シーン毎の初期化
 	public void setSceneInit(ESCENE_TYPE aSceneType){
-		EPastSceneType = aSceneType;
+		EPastSceneType = ESceneType;
 		ESceneType = aSceneType;
 		
 		switch(aSceneType){

@@ -63,15 +63,15 @@ public class SmartphoneAdManager : MonoBehaviour
 
 	private void OnDestroy() {
 
-		this.Disable();
-
-
-
 		if(this.actionInProgress == true) {
 
 			Debug.LogError("[SmartphoneAdManager]ERROR: Dont Destroy this component, while 'actionInProgress == true'");
 
 		}
+
+
+
+		this.Disable();
 
 	}
 
@@ -109,7 +109,7 @@ public class SmartphoneAdManager : MonoBehaviour
 
 	public void Disable() {
 
-		this.enabled = true;
+		this.enabled = false;
 
 
 
@@ -301,8 +301,9 @@ public class SmartphoneAdManager : MonoBehaviour
 
 		public void Disable() {
 
-			// Only the reference is dropped. A later Enable then creates a fresh banner, and Show,
-			// Hide and actionInProgress treat the ad as not enabled.
+			// The banner is hidden and its reference dropped. A later Enable then creates a fresh
+			// banner, and Show, Hide and actionInProgress treat the ad as not enabled.
+			if(this.banner != null)	this.banner.Hide();
 			this.banner = null;
 
 		}

@@ -329,7 +329,9 @@ public class DeviceTests
 		Assert.Same(second, Banner(ads));
 		ads.Hide();
 		Assert.False(second.visible);
+		ads.Show();
 		ads.Disable();
+		Assert.False(second.visible);
 		Assert.Null(Banner(ads));
 		Assert.False(ads.actionInProgress);
 		Host.Reset();

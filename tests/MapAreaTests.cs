@@ -195,18 +195,28 @@ public class MapAreaTests
 		Host.Seconds(121, 0.5f);
 		Application.Quit();
 		Assert.Equal(2, PlayerPrefs.GetInt(SaveData.hanNekoCountKey));
-		var earlier = System.DateTime.Now.AddSeconds(-125);
-		PlayerPrefs.SetInt(SaveData.applicationQuitTimeYearKey, earlier.Year);
-		PlayerPrefs.SetInt(SaveData.applicationQuitTimeMonthKey, earlier.Month);
-		PlayerPrefs.SetInt(SaveData.applicationQuitTimeDayKey, earlier.Day);
-		PlayerPrefs.SetInt(SaveData.applicationQuitTimeHourKey, earlier.Hour);
-		PlayerPrefs.SetInt(SaveData.applicationQuitTimeMinuteKey, earlier.Minute);
-		PlayerPrefs.SetInt(SaveData.applicationQuitTimeSecondKey, earlier.Second);
+		void SaveQuitTime125SecondsAgo()
+		{
+			var earlier = System.DateTime.Now.AddSeconds(-125);
+			PlayerPrefs.SetInt(SaveData.applicationQuitTimeYearKey, earlier.Year);
+			PlayerPrefs.SetInt(SaveData.applicationQuitTimeMonthKey, earlier.Month);
+			PlayerPrefs.SetInt(SaveData.applicationQuitTimeDayKey, earlier.Day);
+			PlayerPrefs.SetInt(SaveData.applicationQuitTimeHourKey, earlier.Hour);
+			PlayerPrefs.SetInt(SaveData.applicationQuitTimeMinuteKey, earlier.Minute);
+			PlayerPrefs.SetInt(SaveData.applicationQuitTimeSecondKey, earlier.Second);
+		}
+		SaveQuitTime125SecondsAgo();
 		var saved = PlayerPrefsCopy();
 		Host.Reset();
 		Restore(saved);
 		StartCycle();
 		Assert.Equal(4, CatCount());
+		// Back from the background: the engine sends both the unpause and the focus message.
+		SaveQuitTime125SecondsAgo();
+		var cycle = GameObject.Find("Cycle");
+		cycle.SendMessage("OnApplicationPause", false);
+		cycle.SendMessage("OnApplicationFocus", true);
+		Assert.Equal(6, CatCount());
 	}
 
 	static (string, int)[] PlayerPrefsCopy()
