@@ -5,12 +5,12 @@ public class AnimationComponent : MonoBehaviour {
  	public GameObject[] GameObjectList = new GameObject[1];
 	
 	void SetSprite(string SpriteName) {
-		UISprite UISpriteScript = GetComponentInChildren<UISprite>() as UISprite;
+		UISprite UISpriteScript = GetComponentInChildren<UISprite>();
 		UISpriteScript.spriteName = SpriteName;
 	}
 	
 	void SetAlpha(float AlphaNum) {
-		UISprite UISpriteScript = GetComponentInChildren<UISprite>() as UISprite;
+		UISprite UISpriteScript = GetComponentInChildren<UISprite>();
 		UISpriteScript.alpha = AlphaNum;
 	}
 	
@@ -104,7 +104,7 @@ public class AnimationComponent : MonoBehaviour {
 				}
 				
 				string PlayingAnimationClipTitle = ClipNameList[AnimationClipNum].ToString();
-				(animation as Animation).Play(PlayingAnimationClipTitle);
+				animation.Play(PlayingAnimationClipTitle);
 			}
 		}
 	}

@@ -50,11 +50,11 @@ public class DebugMode : MonoBehaviour {
 		case EDEBUG_MODE.EXPANDED:
 			for (int i = 0; i < DEBUG_COMAND_MAX; i++)
 			{
-				int xPos = (int)(i % xLength);
-				int yPos = (int)(i / xLength);
+				int xPos = i % xLength;
+				int yPos = i / xLength;
 
-				if (GUI.Button (new Rect (xSize*xPos  + (margin * (xPos + 1)), (ySize + margin) * (yPos + 1), xSize, ySize ), methodName[(int)i])) {
-					SendMessage(methodName[(int)i]);
+				if (GUI.Button (new Rect (xSize*xPos  + (margin * (xPos + 1)), (ySize + margin) * (yPos + 1), xSize, ySize ), methodName[i])) {
+					SendMessage(methodName[i]);
 				}
 			}
 			break;

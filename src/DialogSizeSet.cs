@@ -5,7 +5,7 @@ public class DialogSizeSet : MonoBehaviour {
 	
 	void AwakeLL() {
 		GameObject UILabelNameFull = UILabelName;
-		UILabel UILabelScript = UILabelNameFull.GetComponent<UILabel>() as UILabel;
+		UILabel UILabelScript = UILabelNameFull.GetComponent<UILabel>();
 		Vector3 ChangeLocalScale;
 		ChangeLocalScale.x = gameObject.transform.localScale.x;
 		ChangeLocalScale.y = gameObject.transform.localScale.y;

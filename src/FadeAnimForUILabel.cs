@@ -16,7 +16,7 @@ public class FadeAnimForUILabel : MonoBehaviour {
 // Tween for UILabel Single
 	void AnimFadeIn_useLabelAlpha(int LabelListNum) {
 		GameObject LabelListOne = LabelList[LabelListNum];
-		UILabel LabelListOneUILabel = LabelListOne.GetComponent<UILabel>() as UILabel;
+		UILabel LabelListOneUILabel = LabelListOne.GetComponent<UILabel>();
 		float LabelListOneUILabelAlpha = LabelListOneUILabel.alpha;
 		LabelListOneUILabel.alpha = 0.0f;
 		TweenAlpha.Begin(LabelListOne, Duration, LabelListOneUILabelAlpha);
@@ -31,7 +31,7 @@ public class FadeAnimForUILabel : MonoBehaviour {
 	void AnimFadeInAll_useLabelAlpha() {
 		for(int i=0;0<=i && i<SPRListNum;i++){
 			GameObject LabelListOne = LabelList[i];
-			UILabel LabelListOneUILabel = LabelListOne.GetComponent<UILabel>() as UILabel;
+			UILabel LabelListOneUILabel = LabelListOne.GetComponent<UILabel>();
 			
 			float LabelListOneUILabelAlpha = LabelListOneUILabel.alpha;
 			LabelListOneUILabel.alpha = 0.0f;

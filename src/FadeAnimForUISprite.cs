@@ -14,7 +14,7 @@ public class FadeAnimForUISprite : MonoBehaviour {
 	// Tween for GameObject Single
 	void AnimFadeIn_useSpriteAlpha(int SpriteListNum) {
 		GameObject SpriteListOne = SpriteList[SpriteListNum];
-		UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>() as UISprite;
+		UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>();
 		float SpriteListOneUISpriteAlpha = SpriteListOneUISprite.alpha;
 		SpriteListOneUISprite.alpha = 0.0f;
 		TweenAlpha.Begin(SpriteListOne, Duration, SpriteListOneUISpriteAlpha);
@@ -29,7 +29,7 @@ public class FadeAnimForUISprite : MonoBehaviour {
 	void AnimFadeInAll_useSpriteAlpha() {
 		for(int i=0;0<=i && i<SPRListNum;i++){
 			GameObject SpriteListOne = SpriteList[i];
-			UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>() as UISprite;
+			UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>();
 			
 			float SpriteListOneUISpriteAlpha = SpriteListOneUISprite.alpha;
 			SpriteListOneUISprite.alpha = 0.0f;

@@ -15,7 +15,7 @@ public class FadeInOut : MonoBehaviour {
 	// Tween for GameObject Single
 	void AnimFadeOut(int SpriteListNum) {
 		GameObject SpriteListOne = SpriteList[SpriteListNum];
-		UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>() as UISprite;
+		UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>();
 		
 		SpriteListOneUISprite.alpha = 1.0f;
 		TweenAlpha.Begin(SpriteListOne, Duration, 0.0f);
@@ -23,7 +23,7 @@ public class FadeInOut : MonoBehaviour {
 	
 	void AnimFadeIn(int SpriteListNum) {
 		GameObject SpriteListOne = SpriteList[SpriteListNum];
-		UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>() as UISprite;
+		UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>();
 		
 		SpriteListOneUISprite.alpha = 0.0f;
 		TweenAlpha.Begin(SpriteListOne, Duration, 1.0f);
@@ -33,7 +33,7 @@ public class FadeInOut : MonoBehaviour {
 	void AnimFadeOutALL() {
 		for(int i=0;0<=i && i<SPRListNum;i++){
 			GameObject SpriteListOne = SpriteList[i];
-			UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>() as UISprite;
+			UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>();
 				
 			SpriteListOneUISprite.alpha = 1.0f;
 			TweenAlpha.Begin(SpriteListOne, Duration, 0.0f);
@@ -43,7 +43,7 @@ public class FadeInOut : MonoBehaviour {
 	void AnimFadeInAll() {
 		for(int i=0;0<=i && i<SPRListNum;i++){
 			GameObject SpriteListOne = SpriteList[i];
-			UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>() as UISprite;
+			UISprite SpriteListOneUISprite = SpriteListOne.GetComponent<UISprite>();
 				
 			SpriteListOneUISprite.alpha = 0.0f;
 			TweenAlpha.Begin(SpriteListOne, Duration, 1.0f);

@@ -6,7 +6,7 @@ public class SendAnimationClipNum : MonoBehaviour {
 	
 	void SendAnimationClipNumTo() {
 		if(AnimationObject != null) {
-			AnimationObject.SendMessage("AnimationClipSelect", (int)AnimationClipNumber, SendMessageOptions.DontRequireReceiver);
+			AnimationObject.SendMessage("AnimationClipSelect", AnimationClipNumber, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
