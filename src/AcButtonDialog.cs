@@ -45,8 +45,7 @@ public class AcButtonDialog : MonoBehaviour {
 				}
 
 				int n = RegistryData.getInstance().getIntData (RegistryData.eResumeIntKind.FIRST_BOOT);
-				int master = n + 1;
-				RegistryData.getInstance().setIntData ( master , RegistryData.eResumeIntKind.FIRST_BOOT );
+				RegistryData.getInstance().setIntData ( n + 1 , RegistryData.eResumeIntKind.FIRST_BOOT );
 				
 				//レジストリ保存
 				RegistryData.getInstance().ResumeData();

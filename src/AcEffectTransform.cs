@@ -39,11 +39,10 @@ public class AcEffectTransform : MonoBehaviour {
 			minValue = Random.Range(MinValueMin, MinValue);
 			maxValue = Random.Range(minValue+MaxValueMin, MaxValue);
 			float s = Random.Range(0.0f, StartTime);
-			float e = s;
-			startValue = Random.Range(0.0f, 1.0f) - 0.5f;;
+			startValue = Random.Range(0.0f, 1.0f) - 0.5f;
 			float mt = Random.Range( MinTime, MaxTime);
 			float dt = s + mt;
-			EffectManager.FadeStart(AcEffectControll.DURATION_TYPE.INCREASE, e, dt, IsLoop );
+			EffectManager.FadeStart(AcEffectControll.DURATION_TYPE.INCREASE, s, dt, IsLoop );
 		} else {
 			EffectManager.FadeStart(AcEffectControll.DURATION_TYPE.INCREASE, 0.0f, MaxTime, IsLoop );
 		}

@@ -104,8 +104,7 @@ public class AcEventAction : MonoBehaviour {
 				TestRegistryData.getInstance().setData(3, TestRegistryData.eSetIDKind.DISPLAYED_DIALOG_KIND);
 				AcGageControll.getInstance().AddState(AcGageControll.ECHENGE_PARAM_STATE.NOTHING);
 
-				GameObject gameObj = null;
-				gameObj = GameObject.Find("MessageWindowSearchFailed(Clone)");
+				GameObject gameObj = GameObject.Find("MessageWindowSearchFailed(Clone)");
 				if(gameObj != null){return;}
 
 			GameObject instance = Instantiate(TargetPrefab3) as GameObject;
@@ -122,8 +121,7 @@ public class AcEventAction : MonoBehaviour {
 			instance.transform.position = new Vector2(0, 0);
 			instance.transform.localPosition = new Vector3(instance.transform.localPosition.x, instance.transform.localPosition.y, -100.0f);
 			instance.transform.localScale = new Vector3(1.5f, 1.5f, 1.0f);
-			int id = serialID;
-			PlayersData.getInstance().catchGosipLimit[id]++;
+			PlayersData.getInstance().catchGosipLimit[serialID]++;
 			ScreenManager.getInstance().eventPanel.transform.localPosition = new Vector3(1200.0f, 0, -20.0f);
 			Destroy(this.gameObject);
 		}
@@ -166,8 +164,7 @@ public class AcEventAction : MonoBehaviour {
 			TestRegistryData.getInstance().setData(3, TestRegistryData.eSetIDKind.DISPLAYED_DIALOG_KIND);
 			AcGageControll.getInstance().AddState(AcGageControll.ECHENGE_PARAM_STATE.NOTHING);
 
-			GameObject gameObj = null;
-			gameObj = GameObject.Find("MessageWindowSearchFailed(Clone)");
+			GameObject gameObj = GameObject.Find("MessageWindowSearchFailed(Clone)");
 			if(gameObj != null){return;}
 
 			GameObject instance = Instantiate(TargetPrefab3) as GameObject;
@@ -177,7 +174,6 @@ public class AcEventAction : MonoBehaviour {
 
 		} else {
 			TestRegistryData.getInstance().setData(1, TestRegistryData.eSetIDKind.DISPLAYED_DIALOG_KIND);
-			int id = serialID;
 
 			GameObject instance = Instantiate(TargetPrefab) as GameObject;
 			instance.GetComponent<AcDialogLegend>().SetPlate( serialID );
@@ -185,8 +181,8 @@ public class AcEventAction : MonoBehaviour {
 			instance.transform.position = new Vector2(0, 0);
 			instance.transform.localPosition = new Vector3(instance.transform.localPosition.x, instance.transform.localPosition.y, -100.0f);
 			instance.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-			TestDataBase.getInstance().eventLegendData[id].IsDiscover = true;
-			PlayersData.getInstance().catchGoastLimit[id]++;
+			TestDataBase.getInstance().eventLegendData[serialID].IsDiscover = true;
+			PlayersData.getInstance().catchGoastLimit[serialID]++;
 
 			Destroy(this.gameObject);
 			ScreenManager.getInstance().eventPanel.transform.localPosition = new Vector3(1200.0f, 0, -20.0f);

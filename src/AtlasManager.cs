@@ -7,8 +7,7 @@ using UnityEngine;
 public class AtlasManager : MonoBehaviour {
 
 	public static UIAtlas GetAtlas(string path) {
-		UIAtlas atlas = Resources.Load (path, typeof (UIAtlas)) as UIAtlas;
-		return atlas;		
+		return Resources.Load (path, typeof (UIAtlas)) as UIAtlas;		
 	}
 
 }

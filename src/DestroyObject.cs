@@ -4,7 +4,6 @@ public class DestroyObject : MonoBehaviour {
 	public GameObject GameObjectName;
 	
 	private void DestroyGameObject() {
-		GameObject GameObjectFull = GameObjectName;
-		GameObject.Destroy(GameObjectFull);
+		GameObject.Destroy(GameObjectName);
 	}
 }

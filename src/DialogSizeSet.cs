@@ -4,14 +4,13 @@ public class DialogSizeSet : MonoBehaviour {
 	public GameObject UILabelName;
 	
 	void AwakeLL() {
-		GameObject UILabelNameFull = UILabelName;
-		UILabel UILabelScript = UILabelNameFull.GetComponent<UILabel>();
+		UILabel UILabelScript = UILabelName.GetComponent<UILabel>();
 		Vector3 ChangeLocalScale;
 		ChangeLocalScale.x = gameObject.transform.localScale.x;
 		ChangeLocalScale.y = gameObject.transform.localScale.y;
 		ChangeLocalScale.z = gameObject.transform.localScale.z;
 		
-		float ScaleAddition = UILabelNameFull.transform.localScale.y * UILabelScript.relativeSize.y;
+		float ScaleAddition = UILabelName.transform.localScale.y * UILabelScript.relativeSize.y;
 		ChangeLocalScale.y += ScaleAddition;
 		
 		gameObject.transform.localScale = ChangeLocalScale;

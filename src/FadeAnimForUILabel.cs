@@ -8,9 +8,7 @@ public class FadeAnimForUILabel : MonoBehaviour {
 	public float Duration = 1.0f;
 	
 	void Awake() {
-		int LengthNum = 0;
-		LengthNum = LabelList.Length;
-		SPRListNum = LengthNum;
+		SPRListNum = LabelList.Length;
 	}
 
 // Tween for UILabel Single

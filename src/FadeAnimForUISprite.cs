@@ -6,9 +6,7 @@ public class FadeAnimForUISprite : MonoBehaviour {
 	public float Duration = 1.0f;
 	
 	void Awake() {
-		int LengthNum = 0;
-		LengthNum = SpriteList.Length;
-		SPRListNum = LengthNum;
+		SPRListNum = SpriteList.Length;
 	}
 
 	// Tween for GameObject Single

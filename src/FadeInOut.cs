@@ -7,9 +7,7 @@ public class FadeInOut : MonoBehaviour {
 	
 	void Start () {
 		
-		int LengthNum = 0;
-		LengthNum = SpriteList.Length;
-		SPRListNum = LengthNum;
+		SPRListNum = SpriteList.Length;
 	}
 	
 	// Tween for GameObject Single

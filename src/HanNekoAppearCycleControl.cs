@@ -30,8 +30,7 @@ public class HanNekoAppearCycleControl : MonoBehaviour {
 		StartUpLotteryAction ();
 
 		//不吉ゲージ読み込み
-		float tmp_fukituGauge = PlayerPrefs.GetFloat (SaveData.fukituGaugeKey);
-		MainStatus.fukituGauge = tmp_fukituGauge;
+		MainStatus.fukituGauge = PlayerPrefs.GetFloat (SaveData.fukituGaugeKey);
 
 		//初プレイ起動時にはトシデン地図に訪れるタイプを配置
 		int firstTizu = PlayerPrefs.GetInt (SaveData.firstTizuKey);
@@ -108,8 +107,7 @@ public class HanNekoAppearCycleControl : MonoBehaviour {
 		//メソッドを利用して貯める
 		SaveNowTime();
 
-		int num = HanNekoMaxAppearCheck ();
-		PlayerPrefs.SetInt (SaveData.hanNekoCountKey, num);
+		PlayerPrefs.SetInt (SaveData.hanNekoCountKey, HanNekoMaxAppearCheck ());
    
 	}
 

@@ -12,9 +12,7 @@ public class RandomSetAlpha : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int LengthNum = 0;
-		LengthNum = GameObjectList.Length;
-		GOListNum = LengthNum;
+		GOListNum = GameObjectList.Length;
 	}
 	
 	// Update is called once per frame
@@ -39,8 +37,7 @@ public class RandomSetAlpha : MonoBehaviour {
 	}
 	
 	float RandomFlag() {
-		float randnum = Random.value;
-		return randnum;
+		return Random.value;
 	}
 	
 	void SetAlphaOrigin() {
