@@ -37,7 +37,7 @@ public class AcListItem : MonoBehaviour
 		
 		if(debugFlag)	getCount	=	1;
 		
-		int captureNUm			=	TestDataBase.getInstance().AlbumData[itemID].getGossipNum(getCount);
+		int gossipNum			=	TestDataBase.getInstance().AlbumData[itemID].getGossipNum(getCount);
 
 		//	初めて貰えるなら、ニューとして表示
 		if(!firstOpen && 0<getCount)	isNewImage	=	true;
@@ -52,7 +52,7 @@ public class AcListItem : MonoBehaviour
 			//	獲得数
 			GetNumPlate.GetComponent<UILabel>().text			= GettingNumText + getCount;
 			//	解放数
-			GossipNumPlate.GetComponent<UILabel>().text			= GossipNumText + captureNUm + "/" + TestDataBase.getInstance().AlbumData[itemID].GossipMax;
+			GossipNumPlate.GetComponent<UILabel>().text			= GossipNumText + gossipNum + "/" + TestDataBase.getInstance().AlbumData[itemID].GossipMax;
 			//	タッチすると三角が出るか否か．
 			SymbolIsCheck.SetActive(true);
 		}
@@ -68,7 +68,7 @@ public class AcListItem : MonoBehaviour
 				//	獲得数
 				GetNumPlate.GetComponent<UILabel>().text		= "[909090]" + GettingNumText + getCount;
 				//	解放数
-				GossipNumPlate.GetComponent<UILabel>().text		= "[909090]" + GossipNumText + captureNUm + "/" + TestDataBase.getInstance().AlbumData[itemID].GossipMax;
+				GossipNumPlate.GetComponent<UILabel>().text		= "[909090]" + GossipNumText + gossipNum + "/" + TestDataBase.getInstance().AlbumData[itemID].GossipMax;
 				//	タッチしても三角が出無いか．
 				SymbolIsCheck.SetActive(false);
 		}
@@ -95,7 +95,7 @@ public class AcListItem : MonoBehaviour
 			//	獲得数
 			GetNumPlate.GetComponent<UILabel>().text			= "[FFFFFF]" + GettingNumText + getCount;
 			//	解放数
-			GossipNumPlate.GetComponent<UILabel>().text			= "[FFFFFF]" + GossipNumText + captureNUm + "/" + TestDataBase.getInstance().AlbumData[itemID].GossipMax;
+			GossipNumPlate.GetComponent<UILabel>().text			= "[FFFFFF]" + GossipNumText + gossipNum + "/" + TestDataBase.getInstance().AlbumData[itemID].GossipMax;
 		}
 		else	IsRare.SetActive(false);	
 		

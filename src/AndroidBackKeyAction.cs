@@ -34,8 +34,8 @@ public class AndroidBackKeyAction : MonoBehaviour {
 
 		// A stored 1 enables sounds. Any other value mutes them, including the 0 that GetInt
 		// returns when the key is missing.
-		int	num = PlayerPrefs.GetInt(SaveData.soundOKKey);
-		if(num == 1){
+		int	soundSetting = PlayerPrefs.GetInt(SaveData.soundOKKey);
+		if(soundSetting == 1){
 			soundOK = true;
 		}else{
 			soundOK = false;

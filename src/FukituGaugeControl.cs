@@ -154,9 +154,9 @@ public class FukituGaugeControl : MonoBehaviour {
 						// The width is the remaining share of this group's time limit, so a timer
 						// of 5 with a limit of 20 gives an x scale of 0.25. This still runs while
 						// productionActive pauses the timer.
-						float number = MainStatus.toshidenTimeLimit [MainStatus.toshidenGroupID];
-						float	num = MainStatus.toshidenTimer * (1.0f/number);
-						gaugeObj.localScale = new Vector3 (num, 1.0f, 1.0f);
+						float timeLimit = MainStatus.toshidenTimeLimit [MainStatus.toshidenGroupID];
+						float	gaugeScaleX = MainStatus.toshidenTimer * (1.0f/timeLimit);
+						gaugeObj.localScale = new Vector3 (gaugeScaleX, 1.0f, 1.0f);
 
 
 
@@ -256,8 +256,8 @@ public class FukituGaugeControl : MonoBehaviour {
 						// Fill is the gauge divided by its maximum, so 30 of 100 gives an x scale
 						// of 0.3. The frame is reset to the normal sprite just before this, which
 						// clears any blink left over from toshiden.
-						float	num = MainStatus.fukituGauge*(1.0f/MainStatus.fukituGaugeMax);
-						gaugeObj.localScale = new Vector3(num,1.0f,1.0f);
+						float	gaugeScaleX = MainStatus.fukituGauge*(1.0f/MainStatus.fukituGaugeMax);
+						gaugeObj.localScale = new Vector3(gaugeScaleX,1.0f,1.0f);
 
 
 					}
@@ -350,16 +350,16 @@ public class FukituGaugeControl : MonoBehaviour {
 	/// </summary>
 	void OnApplicationQuit(){
 
-		float num = 0.0f;
+		float saveGauge = 0.0f;
 
 		// 反転モードの時はゲージを保存しない（０に設定する）
 		if(!MainStatus.fukituModeFl)
 		{
-			num = MainStatus.fukituGauge;
+			saveGauge = MainStatus.fukituGauge;
 		}
 
 
-		PlayerPrefs.SetFloat(SaveData.fukituGaugeKey,num);
+		PlayerPrefs.SetFloat(SaveData.fukituGaugeKey,saveGauge);
 	}
 
 
@@ -372,11 +372,11 @@ public class FukituGaugeControl : MonoBehaviour {
 	void CheckFirstUp(){
 
 
-		int num = PlayerPrefs.GetInt (SaveData.firstFukituKey);
+		int firstFukitu = PlayerPrefs.GetInt (SaveData.firstFukituKey);
 
 
 		// 初めてだったら	
-		if(num == 0){
+		if(firstFukitu == 0){
 			
 			// ヘルプパネルの生成（下に生成することに注意）
 			GameObject	hanNekoHelpObj = Instantiate(hanNekoHelpPrefab) as GameObject;
@@ -387,8 +387,8 @@ public class FukituGaugeControl : MonoBehaviour {
 			hanNekoHelpObj.transform.localScale  = new Vector3(1.0f,1.0f,1.0f);
 
 			// Tutorialの完了フラグON
-			num = 1;
-			PlayerPrefs.SetInt (SaveData.firstFukituKey,num);
+			firstFukitu = 1;
+			PlayerPrefs.SetInt (SaveData.firstFukituKey,firstFukitu);
 		}
 
 	}

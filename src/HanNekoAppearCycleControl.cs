@@ -285,10 +285,10 @@ public class HanNekoAppearCycleControl : MonoBehaviour {
 		}
 		
 		//最終的に残ったリストから抽選を回す
-		int test = UnityEngine.Random.Range(0, mapID.Count);
-		drawMapID = mapID[test];
-		drawMapBranchID = mapBranchID[test];
-		this.drawHanNekoPosID = drawHanNekoPosID [test];
+		int drawIndex = UnityEngine.Random.Range(0, mapID.Count);
+		drawMapID = mapID[drawIndex];
+		drawMapBranchID = mapBranchID[drawIndex];
+		this.drawHanNekoPosID = drawHanNekoPosID [drawIndex];
 
 
 		return true;

@@ -153,13 +153,13 @@ public class MainProductionMap : MonoBehaviour {
 		{
 			for(int j = 0; j < mapRow; j ++)
 			{
-				int  count = (j) + 1 + mapRow * i;
+				int  mapID = (j) + 1 + mapRow * i;
 				touchPosObjList.Add((GameObject)Object.Instantiate(touchPosObj));
-				touchPosObjList[count - 1].transform.parent = mainTouchPosObj;
-				touchPosObjList[count - 1].transform.localPosition = new Vector3(touchObjFirstPosX + (touchObjScaleX * j),touchObjFirstPosY - (touchObjScaleY * i),-20);
-				touchPosObjList[count - 1].transform.localScale = new Vector3(touchObjScaleX,touchObjScaleY,1);
-				TouchCheckObjAction check = touchPosObjList[count - 1].GetComponent<TouchCheckObjAction>();
-				check.localMapID = count;
+				touchPosObjList[mapID - 1].transform.parent = mainTouchPosObj;
+				touchPosObjList[mapID - 1].transform.localPosition = new Vector3(touchObjFirstPosX + (touchObjScaleX * j),touchObjFirstPosY - (touchObjScaleY * i),-20);
+				touchPosObjList[mapID - 1].transform.localScale = new Vector3(touchObjScaleX,touchObjScaleY,1);
+				TouchCheckObjAction check = touchPosObjList[mapID - 1].GetComponent<TouchCheckObjAction>();
+				check.localMapID = mapID;
 			}
 		}
 	}

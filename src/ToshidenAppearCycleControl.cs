@@ -579,17 +579,17 @@ public class ToshidenAppearCycleControl : MonoBehaviour {
 		int getCount = PlayerPrefs.GetInt( SaveData.toshidenGetCountKey + MainStatus.toshidenID );
 		
 		//厄介者のレア条件参照
-		int toshidenID = 0;
+		int groupIndex = 0;
 		for(int i=0; i<MainStatus.toshidenGroup[MainStatus.toshidenGroupID].Count; i++){
 			if(MainStatus.toshidenID == MainStatus.toshidenGroup[MainStatus.toshidenGroupID][i][0]-1){
-				toshidenID = i;
+				groupIndex = i;
 			}
 		}
 		
 		//隠し厄介者には２０回、それ以外のものには１０回の猶予を与える
 		int judgeBorderLine = 10;
 		
-		if(MainStatus.toshidenGroup[MainStatus.toshidenGroupID][toshidenID][1] == 1){
+		if(MainStatus.toshidenGroup[MainStatus.toshidenGroupID][groupIndex][1] == 1){
 			judgeBorderLine = 20;
 		}
 		

@@ -180,19 +180,19 @@ public class ToshidenGetObjControl : MonoBehaviour
     
     //妖怪グループ情報引用：裏ノーマル開放数＆裏レア開放数読み込み
     private int GetUwasaOpenCount(){
-        int tmpCount = 0;
+        int groupIndex = 0;
         // Each group entry holds a one-based monster number at [0] and a flag at [1]. The loop
         // keeps the last matching index, and with no match it falls back to entry 0.
         for(int i = 0; i < MainStatus.toshidenGroup[MainStatus.toshidenGroupID].Count; i++){
             if(MainStatus.toshidenID == MainStatus.toshidenGroup[MainStatus.toshidenGroupID][i][0] - 1){
-                tmpCount = i;
+                groupIndex = i;
             }
         }
         
         int openCount = 10;
         // Example: an entry {5, 1} matches ID 4 and gives a threshold of 20, while a flag of 0
         // keeps it at 10.
-        if(MainStatus.toshidenGroup[MainStatus.toshidenGroupID][tmpCount][1] == 1){
+        if(MainStatus.toshidenGroup[MainStatus.toshidenGroupID][groupIndex][1] == 1){
             openCount = 20;
         }
         

@@ -43,8 +43,8 @@ public class TouchCheckObjAction : MonoBehaviour {
 		{
 			for(int i = 0; i < MainStatus.hitObjList.Count; i++)
 			{
-				int num = MainStatus.hitObjList[i];
-				if(localMapID == MainStatus.hintObjPosList[num,0])
+				int hitObjID = MainStatus.hitObjList[i];
+				if(localMapID == MainStatus.hintObjPosList[hitObjID,0])
 				{
 					openFl = true;
 					uwasaObj.SetActive(true);
