@@ -255,15 +255,15 @@ public static class MainStatus {
 	//保存したヒントを読み込む
 	public static void LoadHint()
 	{
-		int num = PlayerPrefs.GetInt(SaveData.hintListNumKey);
-		if(num == 0)
+		int hintListNum = PlayerPrefs.GetInt(SaveData.hintListNumKey);
+		if(hintListNum == 0)
 		{
 			InitHint();
 			return;
 		}
 		hitObjList.Clear();
 		hintSerifIDList.Clear();
-		for(int i = 0; i < num; i++)
+		for(int i = 0; i < hintListNum; i++)
 		{
 			hitObjList.Add(PlayerPrefs.GetInt(SaveData.hintObjListKey + i));
 			hintSerifIDList.Add(PlayerPrefs.GetInt(SaveData.hintSerifListKey + i));
