@@ -7,7 +7,7 @@ using UnityEngine;
 public class AtlasManager : MonoBehaviour {
 
 	public static UIAtlas GetAtlas(string path) {
-		return Resources.Load (path, typeof (UIAtlas)) as UIAtlas;		
+		return Resources.Load (path, typeof (UIAtlas)) as UIAtlas;
 	}
 
 }
